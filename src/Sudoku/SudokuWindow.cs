@@ -214,6 +214,7 @@ namespace Sudoku
             {
                 SudokuPlayTable spc = (SudokuPlayTable)_history.Select as SudokuPlayTable;
                 spc.HelpOff(x, y);
+                _solver.Table = _history.Select;
 
                 foreach(var n in _solver.CanPlace(x, y))
                 {
@@ -244,7 +245,7 @@ namespace Sudoku
             if (_solver.Table.GetType() == typeof(SudokuPlayTable)) _solver.Table = new SudokuTable(_solver.Table);
 
             _solver.Solve();
-            _history = new SudokuHistory(_solver?.Result);
+            if (_solver.Result != null) _history = new SudokuHistory(_solver.Result);
 
             MessageBox.Show("Počet řešní je " + _solver.ResultsCount);
 
