@@ -61,7 +61,7 @@ namespace Sudoku
                     {
                         int n = 0;
 
-                        if (int.TryParse(row[j].ToString(), out n)) st[j, i] = new Number(n, true);
+                        if (int.TryParse(row[j].ToString(), out n)) st[j, i] = new Number(n, n != 0);
                     }
                 }
             }

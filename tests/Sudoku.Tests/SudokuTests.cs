@@ -17,7 +17,7 @@ namespace Sudoku.Tests
         [Fact]
         public void OpenReadsGivensAndMarksClashingGivens()
         {
-            SudokuTable t = _Open(out _, "5.3", "", "..5").Select;
+            SudokuTable t = _Open(out _, "503", "", "..5").Select;
 
             Assert.True(t[0, 0].ReadOnly && t[0, 0].N == 5 && t[0, 0].Error);
             Assert.True(t[2, 0].ReadOnly && t[2, 0].N == 3 && !t[2, 0].Error);
