@@ -212,7 +212,7 @@ namespace Sudoku
         {
             if(_history.Select.GetType() == typeof(SudokuPlayTable))
             {
-                SudokuPlayTable spc = (SudokuPlayTable)_history.Select as SudokuPlayTable;
+                SudokuPlayTable spc = _history.Select as SudokuPlayTable;
                 spc.HelpOff(x, y);
                 _solver.Table = _history.Select;
 
