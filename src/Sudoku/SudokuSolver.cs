@@ -113,13 +113,13 @@ namespace Sudoku
                 CheckError(col);
                 SetColumn(i, col);
 
-                int y = (int)Math.Floor(i / 3F);
-                int x = (i - 3 * y) * 3;
-                y = 3 * y;
+                int x = (int)Math.Floor(i / 3F);
+                int y = (i - 3 * x) * 3;
+                x = 3 * x;
 
-                Number[,] rect = GetRect(y, x);
+                Number[,] rect = GetRect(x, y);
                 CheckError(rect);
-                SetRect(y, x, rect);
+                SetRect(x, y, rect);
             }
         }
         public static bool HasError(SudokuTable table)
